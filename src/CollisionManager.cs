@@ -39,6 +39,8 @@ public class CollisionManager : MonoBehaviour
 
             void Update()
             {
+                healthbar.value = Health;
+
                 if (relaxtime > 0)
                 {
                     relaxtime = relaxtime - Time.deltaTime;
