@@ -24,7 +24,7 @@ public static class Example
 			Run(line);
 			// What the command changed on screen: lines gone, then lines new.
 			var after = Screen();
-			foreach (var shown in Screen())
+			foreach (var shown in after.ToList())
 			{
 				if (before.Remove(shown))
 				{
