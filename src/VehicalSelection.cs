@@ -118,7 +118,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 			Lock.SetActive(false);
 			UnlockBtn.SetActive(false);
 			priceTxt.text = VehicalPrices[BusNumber].ToString();
@@ -128,9 +128,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -144,9 +144,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -160,9 +160,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -176,9 +176,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -192,9 +192,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -208,9 +208,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -230,9 +230,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -246,9 +246,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -262,9 +262,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -278,9 +278,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -294,9 +294,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -310,9 +310,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -326,9 +326,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -339,9 +339,9 @@ public class VehicalSelection : MonoBehaviour
 		}
 		else if (BusNumber == 7)
 		{
-			s = "V" + BusNumber + "L";
+			vehicleKey = "V" + BusNumber + "L";
 
-			if (PlayerPrefs.GetInt(s) == 0) {
+			if (PlayerPrefs.GetInt(vehicleKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -355,7 +355,7 @@ public class VehicalSelection : MonoBehaviour
 	/// <summary>
 	/// The cached key of the last viewed vehicle; it is rebuilt on every move.
 	/// </summary>
-	private string s = "";
+	private string vehicleKey = "";
 
 	public void OnclickBuy()
 	{
